@@ -1,0 +1,13 @@
+namespace Assets.Scripts
+{
+    public enum PowerUps
+    {
+        ExtraLife,
+        Fast,
+        Slow,
+        Armor,
+        Half,
+        Double,
+        Super
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityEngine.TouchPhase.
+namespace UnityEngine
+{
+    public enum TouchPhase
+    {
+        Began,
+        Ended
+    }
+}
