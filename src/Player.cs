@@ -439,6 +439,7 @@ public class Player : MonoBehaviour
                     Time.timeScale = 0;
                 }
                 User.GoldenScore++;
+                ScoreManager.SetGold();
                 // Golden dots are consumed. Ordinary dots stay and only restart their respawn
                 // timer.
                 Destroy(g.gameObject);
@@ -452,6 +453,13 @@ public class Player : MonoBehaviour
         var p = other.gameObject.GetComponent<PowerUp>();
         if (p)
         {
+            // The first power-up ever pauses the game on the power-up tip until Tutorial.PowerUpTip
+            // saves SkipPowerUp.
+            if (PlayerPrefs.GetInt("SkipPowerUp") == 0)
+            {
+                tutorial.tips[3].SetActive(true);
+                Time.timeScale = 0;
+            }
             GameManager.ApplyPowerUp(p);
         }
     }

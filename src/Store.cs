@@ -31,8 +31,8 @@ public class Store : MonoBehaviour
 	{
 		SoomlaStore.StartIabServiceInBg();
 		ScoreManager.GetGold();
-		UpdateBonusesText();
 		GetSpeedUps();
+		UpdateBonusesText();
 		// Purchased gold arrives as the first store currency.
 		cItemId = StoreInfo.Currencies[0].ItemId;
 		b1 = true;

@@ -83,7 +83,7 @@ public class Tutorial : MonoBehaviour
 
     public void PowerUpTip()
     {
-        // tips[3] is the power-up tip and tips[4] the gold-dot tip. Player opens tips[4] directly.
+        // tips[3] is the power-up tip and tips[4] the gold-dot tip. Player opens both directly.
         tips[3].SetActive(false);
         Time.timeScale = 1;
         PlayerPrefs.SetInt("SkipPowerUp", 1);

@@ -130,7 +130,7 @@ namespace Assets.Scripts
                     // The player's start cell is marked taken only in _boardForPU, so drops never
                     // spawn under the player. _board stays a plain copy of the level layout, and
                     // InitDots still reads that copy.
-                    _boardForPU[Level1.PosX, Level1.PosY] = 1;
+                    _boardForPU[Level1.PosY, Level1.PosX] = 1;
 
                     SnakeLenghtPerScore = Level1.SnakeLenghtPerScore;
                     BodyParts = Level1.BodyParts;
@@ -147,7 +147,7 @@ namespace Assets.Scripts
                     }
 
                     _snake.StartPosition = new Vector2(Level2.PosX, Level2.PosY);
-                    _boardForPU[Level2.PosX, Level2.PosY] = 1;
+                    _boardForPU[Level2.PosY, Level2.PosX] = 1;
 
                     SnakeLenghtPerScore = Level2.SnakeLenghtPerScore;
                     BodyParts = Level2.BodyParts;
@@ -164,7 +164,7 @@ namespace Assets.Scripts
                     }
 
                     _snake.StartPosition = new Vector2(Level3.PosX, Level3.PosY);
-                    _boardForPU[Level3.PosX, Level3.PosY] = 1;
+                    _boardForPU[Level3.PosY, Level3.PosX] = 1;
 
                     SnakeLenghtPerScore = Level3.SnakeLenghtPerScore;
                     BodyParts = Level3.BodyParts;
@@ -181,7 +181,7 @@ namespace Assets.Scripts
                     }
 
                     _snake.StartPosition = new Vector2(Level4.PosX, Level4.PosY);
-                    _boardForPU[Level4.PosX, Level4.PosY] = 1;
+                    _boardForPU[Level4.PosY, Level4.PosX] = 1;
 
                     SnakeLenghtPerScore = Level4.SnakeLenghtPerScore;
                     BodyParts = Level4.BodyParts;
@@ -198,7 +198,7 @@ namespace Assets.Scripts
                     }
 
                     _snake.StartPosition = new Vector2(Level5.PosX, Level5.PosY);
-                    _boardForPU[Level5.PosX, Level5.PosY] = 1;
+                    _boardForPU[Level5.PosY, Level5.PosX] = 1;
 
                     SnakeLenghtPerScore = Level5.SnakeLenghtPerScore;
                     BodyParts = Level5.BodyParts;
@@ -215,7 +215,7 @@ namespace Assets.Scripts
                     }
 
                     _snake.StartPosition = new Vector2(Level6.PosX, Level6.PosY);
-                    _boardForPU[Level6.PosX, Level6.PosY] = 1;
+                    _boardForPU[Level6.PosY, Level6.PosX] = 1;
 
                     SnakeLenghtPerScore = Level6.SnakeLenghtPerScore;
                     BodyParts = Level6.BodyParts;
@@ -232,7 +232,7 @@ namespace Assets.Scripts
                     }
 
                     _snake.StartPosition = new Vector2(Level7.PosX, Level7.PosY);
-                    _boardForPU[Level7.PosX, Level7.PosY] = 1;
+                    _boardForPU[Level7.PosY, Level7.PosX] = 1;
 
                     SnakeLenghtPerScore = Level7.SnakeLenghtPerScore;
                     BodyParts = Level7.BodyParts;
@@ -249,7 +249,7 @@ namespace Assets.Scripts
                     }
 
                     _snake.StartPosition = new Vector2(Level8.PosX, Level8.PosY);
-                    _boardForPU[Level8.PosX, Level8.PosY] = 1;
+                    _boardForPU[Level8.PosY, Level8.PosX] = 1;
 
                     SnakeLenghtPerScore = Level8.SnakeLenghtPerScore;
                     BodyParts = Level8.BodyParts;
@@ -266,7 +266,7 @@ namespace Assets.Scripts
                     }
 
                     _snake.StartPosition = new Vector2(Level9.PosX, Level9.PosY);
-                    _boardForPU[Level9.PosX, Level9.PosY] = 1;
+                    _boardForPU[Level9.PosY, Level9.PosX] = 1;
 
                     SnakeLenghtPerScore = Level9.SnakeLenghtPerScore;
                     BodyParts = Level9.BodyParts;
@@ -283,7 +283,7 @@ namespace Assets.Scripts
                     }
 
                     _snake.StartPosition = new Vector2(Level10.PosX, Level10.PosY);
-                    _boardForPU[Level10.PosX, Level10.PosY] = 1;
+                    _boardForPU[Level10.PosY, Level10.PosX] = 1;
 
                     SnakeLenghtPerScore = Level10.SnakeLenghtPerScore;
                     BodyParts = Level10.BodyParts;
