@@ -113,8 +113,9 @@ namespace UnityEngine
         {
             foreach (var script in Active.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray())
             {
-                if (!script || !script.awoken || !script.enabled || !script.gameObject.activeInHierarchy ||
-                    script.started != (message != "Start"))
+                if (!script || !script.awoken || !script.enabled || !script.gameObject.activeInHierarchy)
+                    continue;
+                if (message == "Start" ? script.started : !script.started)
                     continue;
                 script.started = true;
                 Send(script, message);
@@ -185,6 +186,7 @@ namespace UnityEngine
             var bodies = colliders.Select(c => (bool) c.GetComponent<Rigidbody2D>()).ToArray();
             var touching = new HashSet<(Collider2D, Collider2D)>();
             var entered = new List<(Collider2D, Collider2D)>();
+            // Each pair once, from a side with a body, and always in the same order.
             for (var i = 0; i < colliders.Length; i++)
             for (var j = 0; j < colliders.Length && bodies[i]; j++)
             {
