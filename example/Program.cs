@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The example host, doing Unity's part: it loads the scene named on the command line, then plays
 /// it from the commands read one a line from standard input, and after each prints what the screen
-/// would show.
+/// would show. Each command but wait is followed by one frame.
 /// </summary>
 public static class Program
 {
@@ -22,6 +22,7 @@ public static class Program
     {
         Scenes.Register();
         Engine.Load(args.Length > 0 ? args[0] : "Splash");
+        Engine.Run(0.02f);
         Show();
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -42,6 +43,9 @@ public static class Program
                 Engine.Load(words[1]);
             else
                 Console.WriteLine("unknown command: " + line);
+            // What a command does shows on the frame that follows it.
+            if (words[0] != "wait")
+                Engine.Run(0.02f);
             Show();
         }
     }
