@@ -1,13 +1,13 @@
 // Stand-in for Unity's UnityEngine.GameObject: a named, tagged object of the world that holds
 // components and can be switched on and off.
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
     public class GameObject : Object
     {
-        internal readonly System.Collections.Generic.List<Component> components =
-            new System.Collections.Generic.List<Component>();
+        internal readonly List<Component> components = new List<Component>();
 
         internal bool kept;
         public string tag = "Untagged";

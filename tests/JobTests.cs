@@ -47,9 +47,10 @@ public class JobTests
     /// <summary>
     /// A level played past its tips; with holdGhosts the ghosts stand on their start cells.
     /// </summary>
-    private static Player Play(int level, bool holdGhosts = true, int tutorialSeen = 1)
+    private static Player Play(int level, bool holdGhosts = true, bool tutorialSeen = true)
     {
-        PlayerPrefs.SetInt("SkipTutorial", tutorialSeen);
+        if (tutorialSeen)
+            PlayerPrefs.SetInt("SkipTutorial", 1);
         PlayerPrefs.SetInt("SkipPowerUp", 1);
         PlayerPrefs.SetInt("SkipGoldDot", 1);
         Engine.Load("Level" + level);
@@ -88,14 +89,14 @@ public class JobTests
         {
             var level = typeof(GameManager).Assembly.GetType("Assets.Scripts.Levels.Level" + n);
             var board = (int[,]) level.GetField("Board").GetValue(null);
+            int Setting(string name) => (int) level.GetField(name).GetValue(null);
             var player = Play(n);
             var snakes = One<GameManager>().snackMans;
             Assert.False(snakes[0].activeSelf);
             Assert.Same(snakes[1], player.gameObject);
             Assert.Equal(board, GameManager.Board);
-            Assert.Equal((level.GetField("PosX").GetValue(null), level.GetField("PosY").GetValue(null)),
-                ((object) Cell(player).Item1, (object) Cell(player).Item2));
-            Assert.Equal(level.GetField("PointsToWin").GetValue(null), GameManager.PointsToWin);
+            Assert.Equal((Setting("PosX"), Setting("PosY")), Cell(player));
+            Assert.Equal(Setting("PointsToWin"), GameManager.PointsToWin);
             Assert.Equal(board.Cast<int>().Count(c => c == 0), All<Dot>().Length);
             Engine.Run(0.02f);
             Assert.Equal(4, All<Ghost>().Length);
@@ -288,7 +289,7 @@ public class JobTests
     [Fact]
     public void TheTutorialShowsItsTipsInTurnOnlyOnce()
     {
-        Play(1, true, 0);
+        Play(1, true, false);
         Engine.Run(0.02f);
         var tutorial = One<Tutorial>();
         Assert.True(tutorial.tips[0].activeSelf);
@@ -304,7 +305,7 @@ public class JobTests
         tutorial.LastTip();
         Assert.Equal(1, Time.timeScale);
 
-        Play(1, true, PlayerPrefs.GetInt("SkipTutorial"));
+        Engine.Load("Level1");
         Engine.Run(0.02f);
         Assert.DoesNotContain(One<Tutorial>().tips, t => t.activeSelf);
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -52,7 +53,7 @@ namespace Assets.Scripts
         private void ChooseDirection()
         {
             var board = GameManager.Board;
-            var ways = new System.Collections.Generic.List<int>();
+            var ways = new List<int>();
             for (var i = 0; i < 4; i++)
                 if (board[_posY + WayY[i], _posX + WayX[i]] == 0 && (WayX[i] != -_directX || WayY[i] != -_directY))
                     ways.Add(i);
