@@ -103,8 +103,7 @@ public static class Program
         var things = Engine.Active.Select(o => (o.transform.position, mark: Mark(o))).Where(t => t.mark != ' ');
         foreach (var (position, mark) in things.OrderBy(t => Marks.IndexOf(t.mark)))
         {
-            var column = (int) Math.Round((position.x + 4.4f) / 0.8f);
-            var row = (int) Math.Round((7.8f - position.y) / 0.8f);
+            var (column, row) = Cell(position);
             if (row >= 0 && row < 18 && column >= 0 && column < 12)
                 rows[row][column] = mark;
         }
@@ -113,6 +112,14 @@ public static class Program
             Console.WriteLine(new string(row));
         Console.WriteLine("score " + User.Score + ", extra " + User.ExtraScore + ", hearts " + User.Health +
                           ", gold " + User.GoldenScore + ", level " + GameManager.Level);
+    }
+
+    /// <summary>
+    /// The board cell (column, row) nearest to a world position, by the Player's mapping.
+    /// </summary>
+    public static (int, int) Cell(Vector3 position)
+    {
+        return ((int) Math.Round((position.x + 4.4f) / 0.8f), (int) Math.Round((7.8f - position.y) / 0.8f));
     }
 
     private static char Mark(GameObject gameObject)

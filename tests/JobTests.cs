@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using Assets.Scripts;
 using Assets.Scripts.mde;
@@ -35,13 +34,9 @@ public class JobTests
         return Object.FindObjectOfType<T>();
     }
 
-    /// <summary>
-    /// The board cell (column, row) nearest to the object.
-    /// </summary>
     private static (int, int) Cell(Component thing)
     {
-        var position = thing.transform.position;
-        return ((int) Math.Round((position.x + 4.4f) / 0.8f), (int) Math.Round((7.8f - position.y) / 0.8f));
+        return Program.Cell(thing.transform.position);
     }
 
     /// <summary>
