@@ -43,6 +43,8 @@ public class RewardedVideo : MonoBehaviour
     public void ShowRewardedVideo()
     {
         HZIncentivizedAd.Show();
+        // The shown ad is used up: the button waits for the next one.
+        GetComponent<Button>().interactable = false;
     }
 
     void Update()

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Assets.Scripts;
 using Assets.Scripts.mde;
 using Assets.Scripts.ui;
@@ -200,7 +202,8 @@ public class JobTests
         var player = Play(1);
         Engine.Run(0.02f);
         var first = All<PowerUp>().Single();
-        Assert.Equal(0, GameManager.Board[Cell(first).Item2, Cell(first).Item1]);
+        var cell = Cell(first);
+        Assert.Equal(0, GameManager.Board[cell.Item2, cell.Item1]);
 
         PlayerPrefs.SetInt("SkipPowerUp", 0);
         Pick("fastPowerUp", player);
@@ -224,6 +227,15 @@ public class JobTests
         Assert.True(first);
         Engine.Run(12);
         Assert.False(first);
+        var free = (int[,]) typeof(GameManager).GetField("_boardForPU", BindingFlags.NonPublic | BindingFlags.Static)
+            .GetValue(null);
+        Assert.Equal(0, free[cell.Item2, cell.Item1]); // its cell is free for the next drops
+
+        One<UIManager>().OnContinueClick(); // played on as after a win
+        var kinds = new HashSet<PowerUps>();
+        for (var n = 0; n < 40; n++, Engine.Run(10))
+            kinds.UnionWith(All<PowerUp>().Where(p => Cell(p).Item1 >= 0).Select(p => p.PowerUps));
+        Assert.Equal(7, kinds.Count); // every kind comes on the board, extra life too
     }
 
     [Fact]

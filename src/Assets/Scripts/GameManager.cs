@@ -420,9 +420,8 @@ namespace Assets.Scripts
 
             if (_powerUpTimer > 10)
             {
-                // The float from Random.Range is truncated to int before the cast to the enum, so
-                // 3.7 becomes 3. Only the integer part picks the power-up type.
-                AddPowerUp((PowerUps)(int)Random.Range(1f, 7f));
+                // Random.Range with ints leaves out 7, so it picks one of the seven power-up types.
+                AddPowerUp((PowerUps)Random.Range(0, 7));
                 // The timer is reset to 0 rather than reduced by 10, so any time past 10 seconds
                 // is dropped and the next spawn comes at least 10 seconds later.
                 _powerUpTimer = 0;
@@ -496,6 +495,8 @@ namespace Assets.Scripts
                 powerUpGameObject.AddComponent<PowerUp>();
             }
             powerUpGameObject.GetComponent<PowerUp>().PowerUps = powerUp;
+            powerUpGameObject.GetComponent<PowerUp>().Row = i;
+            powerUpGameObject.GetComponent<PowerUp>().Column = j;
             powerUpGameObject.transform.position = new Vector3(j * 0.8f - 4.4f, 12f - i * 0.8f - 4.2f, -4f);
             powerUpGameObject.GetComponent<SpriteRenderer>().sortingLayerName = "PowerUp"; 
             // The "[PowerUps]" object must exist in the scene, or Find returns null and the parent
@@ -719,6 +720,14 @@ namespace Assets.Scripts
                     powerUp.Flicker(0.4f);
                 }
             }
+        }
+
+        /// <summary>
+        /// Gives a drop's cell back to the free-cell search of AddPowerUp and AddGoldenDot.
+        /// </summary>
+        public static void FreeCell(int i, int j)
+        {
+            _boardForPU[i, j] = 0;
         }
 
         public static void ResetCharacters()

@@ -5,12 +5,14 @@ using Random = UnityEngine.Random;
 namespace Assets.Scripts
 {
     /// <summary>
-    /// A pickup that lives 15 to 24 s (Random.Range with ints excludes 25), then flickers and
-    /// destroys itself.
+    /// A pickup that lives 15 to 24 s (Random.Range with ints excludes 25), then flickers,
+    /// gives its board cell back and destroys itself.
     /// </summary>
     public class PowerUp : MonoBehaviour
     {
         public PowerUps PowerUps;
+        public int Row;
+        public int Column;
 
         private SpriteRenderer _spriteRenderer;
         private Animator _animator;
@@ -67,6 +69,7 @@ namespace Assets.Scripts
 
             yield return new WaitForSeconds(wait * 2);
 
+            GameManager.FreeCell(Row, Column);
             Destroy(gameObject);
             yield return null;
         }
