@@ -370,25 +370,25 @@ namespace Assets.Scripts
         {
             // Ghosts are created far off the board at (-100, -100) and are given a real position
             // only when their own reset runs.
-            var green =
+            var blue =
                  Instantiate(_ghostBlue, new Vector3(-100, -100), new Quaternion()) as GameObject;
             
-            var pink =
+            var red =
                 Instantiate(_ghostRed, new Vector3(-100, -100), 
                 new Quaternion()) as GameObject;
             
-            var blue =
+            var green =
                 Instantiate(_ghostGreen, new Vector3(-100, -100), 
                     new Quaternion()) as GameObject;
             
-            var orange =
+            var ping =
                 Instantiate(_ghostPing, new Vector3(-100, -100),
                    new Quaternion()) as GameObject;
             
-            AddGhostToList(green, "[Ghosts]");
             AddGhostToList(blue, "[Ghosts]");
-            AddGhostToList(orange, "[Ghosts]");
-            AddGhostToList(pink, "[Ghosts]");
+            AddGhostToList(green, "[Ghosts]");
+            AddGhostToList(ping, "[Ghosts]");
+            AddGhostToList(red, "[Ghosts]");
         }
         private void AddGhostToList(GameObject ghost, string parent = "[Ghosts]")
         {
