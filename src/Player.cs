@@ -414,11 +414,11 @@ public class Player : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D other)
     {
-        var g = other.gameObject.GetComponent<Ghost>();
+        var ghost = other.gameObject.GetComponent<Ghost>();
 
-        if (g)
+        if (ghost)
         {
-            TakeDamage(g);
+            TakeDamage(ghost);
         }
     }
 
@@ -426,10 +426,10 @@ public class Player : MonoBehaviour
     {
         // The sound plays for every trigger entered, not only for dots.
         eatDots.Play();
-        var g = other.gameObject.GetComponent<Dot>();
-        if (g)
+        var dot = other.gameObject.GetComponent<Dot>();
+        if (dot)
         {
-            if (g.IsGolden)
+            if (dot.IsGolden)
             {
                 // The first golden dot pauses the game on the gold tip until Tutorial.GoldTip
                 // saves SkipGoldDot.
@@ -442,16 +442,16 @@ public class Player : MonoBehaviour
                 ScoreManager.SetGold();
                 // Golden dots are consumed. Ordinary dots stay and only restart their respawn
                 // timer.
-                Destroy(g.gameObject);
+                Destroy(dot.gameObject);
                 return;
             }
 
             AddScore();
-            g.ResetRespawnTimer();
+            dot.ResetRespawnTimer();
         }
 
-        var p = other.gameObject.GetComponent<PowerUp>();
-        if (p)
+        var powerUp = other.gameObject.GetComponent<PowerUp>();
+        if (powerUp)
         {
             // The first power-up ever pauses the game on the power-up tip until Tutorial.PowerUpTip
             // saves SkipPowerUp.
@@ -460,7 +460,7 @@ public class Player : MonoBehaviour
                 tutorial.tips[3].SetActive(true);
                 Time.timeScale = 0;
             }
-            GameManager.ApplyPowerUp(p);
+            GameManager.ApplyPowerUp(powerUp);
         }
     }
 }
